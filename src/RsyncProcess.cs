@@ -87,11 +87,14 @@ namespace Jarf
     {
       get
       {
-        // The search starts from the end so that the final statistics line wins. 29 is the length
-        // of the prefix "Number of files transferred: ".
+        // The search starts from the end so that the final statistics line wins. rsync before 3.1
+        // prints "Number of files transferred: " (29 characters), later versions "Number of
+        // regular files transferred: " (37 characters).
         for (int i = Output.Count - 1; i >= 0; i--)
           if (_output[i].StartsWith("Number of files transferred: "))
             return int.Parse(_output[i].Substring(29));
+          else if (_output[i].StartsWith("Number of regular files transferred: "))
+            return int.Parse(_output[i].Substring(37));
 
         throw new InvalidOperationException(
           "The number of transferred files could not be parsed. Is the \"--stats\" command line option missing?");
@@ -236,6 +239,8 @@ namespace Jarf
 
     void Process_Exited(object sender, EventArgs e)
     {
+      // Waits until all output has been read, so Output is complete when Exited is raised.
+      Process.WaitForExit();
       lock (_syncObject)
       {
         _isRunning = false;

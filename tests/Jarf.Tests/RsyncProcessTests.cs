@@ -1,0 +1,36 @@
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Xunit;
+
+namespace Jarf.Tests
+{
+    public class RsyncProcessTests
+    {
+        [Fact]
+        public void DryRunCountsTransfersAndDeletionsWithoutCopying()
+        {
+            string source = Helpers.NewFolder("a.txt", "b.txt");
+            string destination = Helpers.NewFolder("extra.txt");
+            BackupTask task = new BackupTask { Source = source, Destination = destination, DeleteExtraneousFiles = true };
+            var process = ProcessFactory.PrepareBackup(task);
+            process.StartInfo.Arguments = "-n " + process.StartInfo.Arguments;
+
+            using (RsyncProcess rsync = new RsyncProcess(task, process))
+            {
+                string lastLine = null;
+                ManualResetEvent exited = new ManualResetEvent(false);
+                rsync.Exited += delegate { lastLine = rsync.Output.LastOrDefault(); exited.Set(); };
+                rsync.Start();
+
+                Assert.True(exited.WaitOne(30000));
+                // All output has been read when Exited is raised.
+                Assert.StartsWith("total size is ", lastLine);
+                Assert.Equal(0, rsync.ExitCode);
+                Assert.Equal(2, rsync.NumTransferredFiles);
+                Assert.Equal(1, rsync.NumDeletions);
+            }
+            Assert.Equal(new[] { "extra.txt" }, Directory.GetFiles(destination).Select(Path.GetFileName));
+        }
+    }
+}
