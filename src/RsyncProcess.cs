@@ -61,7 +61,8 @@ namespace Jarf
       {
         lock (_syncObject)
           if (_exitCode >= 0)
-            return _output;
+            // A copy, because after Kill the reader threads may still be adding lines.
+            return new List<string>(_output);
         throw new InvalidOperationException("The process has not exited yet.");
       }
     }

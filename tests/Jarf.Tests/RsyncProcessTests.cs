@@ -20,6 +20,8 @@ namespace Jarf.Tests
             {
                 string lastLine = null;
                 ManualResetEvent exited = new ManualResetEvent(false);
+                // Each line takes a while to handle, as it does when the control shows it.
+                rsync.LineWritten += delegate { Thread.Sleep(20); };
                 rsync.Exited += delegate { lastLine = rsync.Output.LastOrDefault(); exited.Set(); };
                 rsync.Start();
 
@@ -31,6 +33,32 @@ namespace Jarf.Tests
                 Assert.Equal(1, rsync.NumDeletions);
             }
             Assert.Equal(new[] { "extra.txt" }, Directory.GetFiles(destination).Select(Path.GetFileName));
+        }
+
+        [Fact]
+        public void OutputCanBeReadAfterKillWhileLinesStillArrive()
+        {
+            string source = Helpers.NewFolder("a.txt", "b.txt");
+            BackupTask task = new BackupTask { Source = source, Destination = Helpers.NewFolder() };
+            var process = ProcessFactory.PrepareBackup(task);
+            process.StartInfo.Arguments = "-n " + process.StartInfo.Arguments;
+
+            using (RsyncProcess rsync = new RsyncProcess(task, process))
+            {
+                // The reader waits after its first line, as it does while the window is busy.
+                ManualResetEvent firstLine = new ManualResetEvent(false), goOn = new ManualResetEvent(false);
+                rsync.LineWritten += delegate { firstLine.Set(); goOn.WaitOne(); };
+                rsync.Start();
+                Assert.True(firstLine.WaitOne(30000));
+
+                // Abort kills rsync and reads the output while the rest of it still comes in.
+                rsync.Kill();
+                foreach (string line in rsync.Output)
+                {
+                    goOn.Set();
+                    Thread.Sleep(200);
+                }
+            }
         }
     }
 }
