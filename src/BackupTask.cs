@@ -117,9 +117,9 @@ namespace Jarf
       guidAttribute.Value = Guid;
       taskNode.Attributes.Append(guidAttribute);
 
-      XmlElement sourceNode = document.CreateElement("source");
-      sourceNode.InnerText = Source;
-      taskNode.AppendChild(sourceNode);
+      XmlElement node = document.CreateElement("source");
+      node.InnerText = Source;
+      taskNode.AppendChild(node);
 
       // The exclusions element is left out when the list is empty. Deserialize treats a missing
       // element as an empty list.
@@ -135,34 +135,34 @@ namespace Jarf
         }
       }
 
-      sourceNode = document.CreateElement("destination");
-      sourceNode.InnerText = Destination;
-      taskNode.AppendChild(sourceNode);
+      node = document.CreateElement("destination");
+      node.InnerText = Destination;
+      taskNode.AppendChild(node);
 
       // Nothing is written for a null or empty password, so a loaded task then has a null
       // Password.
       if (!string.IsNullOrEmpty(Password))
       {
-        sourceNode = document.CreateElement("password");
-        sourceNode.InnerText = Password;
-        taskNode.AppendChild(sourceNode);
+        node = document.CreateElement("password");
+        node.InnerText = Password;
+        taskNode.AppendChild(node);
       }
 
-      sourceNode = document.CreateElement("deleteExtraneousFiles");
+      node = document.CreateElement("deleteExtraneousFiles");
       // bool.ToString writes "True" or "False", and bool.Parse reads these back.
-      sourceNode.InnerText = DeleteExtraneousFiles.ToString();
-      taskNode.AppendChild(sourceNode);
+      node.InnerText = DeleteExtraneousFiles.ToString();
+      taskNode.AppendChild(node);
 
-      sourceNode = document.CreateElement("overwriteNewerFiles");
-      sourceNode.InnerText = OverwriteNewerFiles.ToString();
-      taskNode.AppendChild(sourceNode);
+      node = document.CreateElement("overwriteNewerFiles");
+      node.InnerText = OverwriteNewerFiles.ToString();
+      taskNode.AppendChild(node);
 
       if (LastBackup != null)
       {
-        sourceNode = document.CreateElement("lastBackup");
+        node = document.CreateElement("lastBackup");
         // The trailing "Z" is "Coordinated Universal Time", which makes it a [neutral] UniversalTime
-        sourceNode.InnerText = LastBackup.Value.ToUniversalTime().ToString("u");
-        taskNode.AppendChild(sourceNode);
+        node.InnerText = LastBackup.Value.ToUniversalTime().ToString("u");
+        taskNode.AppendChild(node);
       }
     }
 
@@ -179,29 +179,29 @@ namespace Jarf
 
       task.Source = taskNode.SelectSingleNode("source").InnerText;
 
-      XmlNode exclusionsNode = taskNode.SelectSingleNode("exclusions");
-      if (exclusionsNode != null)
+      XmlNode node = taskNode.SelectSingleNode("exclusions");
+      if (node != null)
       {
-        XmlNodeList itemNodes = exclusionsNode.SelectNodes("item");
+        XmlNodeList itemNodes = node.SelectNodes("item");
         foreach (XmlNode itemNode in itemNodes)
           task.Exclusions.Add(itemNode.InnerText);
       }
 
       task.Destination = taskNode.SelectSingleNode("destination").InnerText;
 
-      exclusionsNode = taskNode.SelectSingleNode("password");
-      if (exclusionsNode != null)
-        task.Password = exclusionsNode.InnerText;
+      node = taskNode.SelectSingleNode("password");
+      if (node != null)
+        task.Password = node.InnerText;
 
-      exclusionsNode = taskNode.SelectSingleNode("deleteExtraneousFiles");
-      task.DeleteExtraneousFiles = bool.Parse(exclusionsNode.InnerText);
+      node = taskNode.SelectSingleNode("deleteExtraneousFiles");
+      task.DeleteExtraneousFiles = bool.Parse(node.InnerText);
 
-      exclusionsNode = taskNode.SelectSingleNode("overwriteNewerFiles");
-      task.OverwriteNewerFiles = bool.Parse(exclusionsNode.InnerText);
+      node = taskNode.SelectSingleNode("overwriteNewerFiles");
+      task.OverwriteNewerFiles = bool.Parse(node.InnerText);
 
-      exclusionsNode = taskNode.SelectSingleNode("lastBackup");
-      if (exclusionsNode != null)
-        task.LastBackup = DateTime.ParseExact(exclusionsNode.InnerText, "u", CultureInfo.InvariantCulture).ToLocalTime();
+      node = taskNode.SelectSingleNode("lastBackup");
+      if (node != null)
+        task.LastBackup = DateTime.ParseExact(node.InnerText, "u", CultureInfo.InvariantCulture).ToLocalTime();
 
       return task;
     }
