@@ -307,7 +307,7 @@ namespace Jarf
             _process.Kill();
 
             // Reset controls:
-            bool hasOutput = (progressBar1.Style == ProgressBarStyle.Marquee);
+            bool simulating = (progressBar1.Style == ProgressBarStyle.Marquee);
             statusToolStripStatusLabel.Visible = false;
             progressBar1.Visible = false;
             progressBar1.Style = ProgressBarStyle.Blocks;
@@ -317,7 +317,7 @@ namespace Jarf
             this.OnAborted(EventArgs.Empty);
 
             // Notify log if the real operation (not a simulation) was under way at the time of abort:
-            if (!hasOutput)
+            if (!simulating)
             {
                 string message = (this.Restoring) ? "Restoring \"{0}\" from \"{1}\" aborted:\n\n{2}" : "Backup of \"{0}\" to \"{1}\" aborted:\n\n{2}";
                 Log.Instance.Write(EventLogEntryType.Warning, String.Format(message, this.Task.Source, this.Task.Destination, _process.FullOutput));
